@@ -37,8 +37,9 @@ Console.WriteLine($"loading {loading.text}; line alpha {line.color.a}, ends {lef
 GameObject[] lemmings = GameObject.FindGameObjectsWithTag("Lemming");
 Lemming first = lemmings[0].GetComponent<Lemming>(), second = lemmings[1].GetComponent<Lemming>();
 LemmingBehaviourBridge bridge = new LemmingBehaviourBridge();
-bridge.OnStateEnter(null, new AnimatorStateInfo(), 0);
-foreach (float time in new[] { 0.5f, 0.8f, 0.9f }) bridge.OnStateUpdate(first.GetComponent<Animator>(), new AnimatorStateInfo { normalizedTime = time }, 0);
+Animator animator = first.GetComponent<Animator>();
+bridge.OnStateEnter(animator, new AnimatorStateInfo(), 0);
+foreach (float time in new[] { 0.5f, 0.8f, 0.9f }) bridge.OnStateUpdate(animator, new AnimatorStateInfo { normalizedTime = time }, 0);
 Console.WriteLine($"bridges {GameObject.FindGameObjectsWithTag("Bridge").Length}, at {first.transform.position}");
 LemmingExploder exploder = second.exploder = Add<LemmingExploder>("Countdown", 0);
 (exploder.lemming, exploder.textMesh, exploder.timeLeft) = (second, exploder.gameObject.AddComponent<TextMeshPro>(), 3);
