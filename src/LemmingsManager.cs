@@ -17,7 +17,7 @@ public class LemmingsManager : MonoBehaviour {
 
     void Spawn()
     {
-        GameObject lemmingObject = (GameObject) Instantiate(this.prefabLemming, this.spawnPoint.position, Quaternion.identity);
+        Instantiate(this.prefabLemming, this.spawnPoint.position, Quaternion.identity);
         this.lemmingsSpawned++;
         this.lemmingsToSpawn--;
     }
