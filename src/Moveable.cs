@@ -11,7 +11,7 @@ public class Moveable : MonoBehaviour {
     public bool dragX;
     Rigidbody body;
 
-    float timeSinceLastLemmingTouch;
+    float timeSinceLastCollision;
     int cnt;
 
     void Awake()
@@ -20,7 +20,7 @@ public class Moveable : MonoBehaviour {
     }
 
 	void Update () {
-        timeSinceLastLemmingTouch += Time.deltaTime;
+        timeSinceLastCollision += Time.deltaTime;
         if (this.limitRotationZ) {
             // Euler z comes back in 0..360; mapping above 180 to negative gives a signed angle so
             // the ±1.5 degree clamp works both ways.
@@ -41,7 +41,7 @@ public class Moveable : MonoBehaviour {
 
         // Damps slow horizontal motion only between 0.1 and 0.5 seconds after the last collision,
         // letting the push land first and then settling drift.
-        if (this.dragX && this.timeSinceLastLemmingTouch > 0.1f && this.timeSinceLastLemmingTouch < 0.5f) {
+        if (this.dragX && this.timeSinceLastCollision > 0.1f && this.timeSinceLastCollision < 0.5f) {
             if (Mathf.Abs(this.body.velocity.x) < 0.5f) {
                 Vector3 v = this.body.velocity;
                 v.x *= 0.25f;
@@ -54,6 +54,6 @@ public class Moveable : MonoBehaviour {
     void OnCollisionEnter(Collision collision)
     {
         // Any collision resets the timer, not only lemmings.
-        this.timeSinceLastLemmingTouch = 0f;
+        this.timeSinceLastCollision = 0f;
     }
 }
