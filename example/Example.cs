@@ -1,4 +1,4 @@
-// The start: one small level on the stand-in, printing what the scripts did.
+// One small level on the stand-in, printing what the scripts did.
 using System;
 using TMPro;
 using UnityEngine;

@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using Xunit;
 
 // One class, so the tests run one at a time.
-public class JobTests {
-    public JobTests() => Engine.Clear();
+public class ScriptTests {
+    public ScriptTests() => Engine.Clear();
 
     static T Add<T>(string name, float x = 0) where T : Component, new()
     {
